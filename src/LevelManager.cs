@@ -417,10 +417,10 @@ public class LevelManager : MonoBehaviour {
             }
         }
 
-        // Looks for three consecutive 3-star parking levels. The limit parkingnum - 3 keeps i + 2
-        // within the parking levels. For example, with 10 levels it checks starts 0 to 6. break
+        // Looks for three consecutive 3-star parking levels. The limit parkingnum - 2 keeps i + 2
+        // within the parking levels. For example, with 10 levels it checks starts 0 to 7. break
         // stops after the first streak found.
-        for (int i = 0; i < parkingnum - 3; i++)//parking warriors
+        for (int i = 0; i < parkingnum - 2; i++)//parking warriors
         {
             if (PlayerPrefs.GetInt("LevelStarPK" + i) == 3)
             {
@@ -456,7 +456,7 @@ public class LevelManager : MonoBehaviour {
             }
         }
         //distance based
-        if(PlayerPrefs.GetFloat("TDistance") >= 5000)
+        if(PlayerPrefs.GetInt("TravelledDistance") >= 5000)
 		{
             if (Social.localUser.authenticated)
             {
@@ -464,7 +464,7 @@ public class LevelManager : MonoBehaviour {
             }
         }
 
-        if (PlayerPrefs.GetFloat("TDistance") >= 10000)
+        if (PlayerPrefs.GetInt("TravelledDistance") >= 10000)
         {
             if (Social.localUser.authenticated)
             {

@@ -825,6 +825,7 @@ public class MainMenu : MonoBehaviour
 
 	public void showMyAchievement()
 	{
+		Social.ShowAchievementsUI();
     }
 
 	public void showPrivacyMenu()
