@@ -24,7 +24,7 @@ namespace Player
 		};
 
 		// Panels and icons that the scripts open start hidden; the rest start shown.
-		static readonly HashSet<string> Hidden = new HashSet<string>(("ExitMenuObj CashStoreObj SettingMenuObj SelectionMenuObj " +
+		static readonly HashSet<string> Hidden = new HashSet<string>(("MainMenuObj ExitMenuObj CashStoreObj SettingMenuObj SelectionMenuObj " +
 			"LevelPageObj InfomenuObj colorListObj spacialofferMenu spacialofferSuccess successPromptUnlockObj ArrivalLevel " +
 			"CheckPointLevel ParkingLevel FreeModeLevel LoadingMenuObj promptObj freegiftpromptObj MusicOFF vehicleOFF " +
 			"levcomptObj pauseMenuObj levFailedObj loadingObj checkPTManagerObj checkPTManagerObjParking FreemodeTimer " +
