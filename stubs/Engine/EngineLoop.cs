@@ -33,14 +33,13 @@ namespace UnityEngine
 
 		public static void Register(int index, string name, Action build) => builders[index] = (name, build);
 
-		// A new start: game time, the listener, the game service and any pending load as at launch.
+		// A new start: game time, the listener and any pending load as at launch.
 		public static void Reset()
 		{
 			Time.time = 0;
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			AudioListener.pause = false;
-			Social.Active = new SocialPlatforms.GameCenter.GameCenterPlatform();
 			pendingScene = null;
 			KeyUp = null;
 			Quit = false;

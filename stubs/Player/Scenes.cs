@@ -146,10 +146,10 @@ namespace Player
 		// An AI car on the route, with a trigger on its top that sends it back along the route.
 		static GameObject AICar(int index, float x, Transform[] route)
 		{
-			var car = Place(new GameObject("AICar" + index) { tag = "AI" }, null, x, 50);
+			var car = Place(new GameObject("AICar" + index) { tag = "AI" }, null, x, 70);
 			car.AddComponent<AICarScript>().path = route;
 			car.AddComponent<Collider>();
-			var top = Place(new GameObject("AICar" + index + "Top") { tag = "top" }, car.transform, x, 50);
+			var top = Place(new GameObject("AICar" + index + "Top") { tag = "top" }, car.transform, x, 70);
 			top.AddComponent<Collider>();
 			top.AddComponent<Respawn>();
 			return car;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
+using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.UI;
 using Xunit;
 
@@ -17,6 +18,7 @@ public abstract class GameTest
 		EngineLoop.Rethrow = true;
 		LevelManager.isFromPlayMenu = false;
 		LevelManager.adscounter = 0;
+		Social.Active = new GameCenterPlatform();
 		Scenes.Start();
 	}
 
@@ -25,11 +27,22 @@ public abstract class GameTest
 		foreach (var line in lines) Commands.Run(line);
 	}
 
-	// Starts a level of the mode (1 Arrival, 2 Checkpoint, 3 Parking, 4 Free) from the menu.
+	protected static string Output(params string[] lines)
+	{
+		var output = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(output);
+		try { Run(lines); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
+	// Launches again and starts a level of the mode (1 Arrival, 2 Checkpoint, 3 Parking, 4 Free) from the menu.
 	protected static void Play(int mode, int id = 0)
 	{
 		PlayerPrefs.SetInt("Mode", mode);
 		PlayerPrefs.SetInt(new[] { "", "ArrivalLevelID", "CkPointLevelID", "ParkingLevelID", "ParkingLevelID" }[mode], id);
+		Scenes.Start();
 		Run("MainMenu.LoadLevel 1", "frames 1");
 	}
 
