@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static bool Rethrow;
 
 		public static string PrefsFile => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")
-			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "playerprefs.txt");
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "playerprefs.txt");
 
 		public static void Register(int index, string name, Action build) => builders[index] = (name, build);
 

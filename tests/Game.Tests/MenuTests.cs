@@ -136,11 +136,16 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void LinksOpenTheirAddressesAndAchievementsAreListed()
+	public void LinksOpenTheirAddresses()
 	{
-		var output = Output("MainMenu.showPrivacyMenu", "MainMenu.MoreApp", "MainMenu.GameAds1", "MainMenu.GameAds2", "MainMenu.showMyAchievement");
+		var output = Output("MainMenu.showPrivacyMenu", "MainMenu.MoreApp", "MainMenu.GameAds1", "MainMenu.GameAds2");
 		Assert.Equal(4, output.Split("open http").Length - 1);
-		Assert.Contains("achievements: none", output);
+	}
+
+	[Fact]
+	public void AchievementsListIsShown()
+	{
+		Assert.Contains("achievements: none", Output("MainMenu.showMyAchievement"));
 	}
 
 	[Fact]
