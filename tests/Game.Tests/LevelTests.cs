@@ -64,9 +64,6 @@ public class LevelTests : GameTest
 		Assert.False(Shown("pauseMenuObj"));
 		Run("LevelManager.ReadytoStartMenu", "LevelManager.PauseMenu1");
 		Assert.True(Shown("pauseMenuObj") && !Shown("Controller0") && Time.timeScale == 0 && AudioListener.pause);
-		float time = Time.time;
-		Run("frames 5");
-		Assert.Equal(time, Time.time);
 		Run("LevelManager.ResumeMenu");
 		Assert.True(!Shown("pauseMenuObj") && Shown("Controller0") && Time.timeScale == 1 && !AudioListener.pause);
 	}

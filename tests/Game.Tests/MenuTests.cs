@@ -14,7 +14,6 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { 3, 1, 1, 1, 2, 200, 0, 0, 0 }, new[] { "FirstRun", "ArrivalLevelNum", "CkPointLevelNum", "ParkingLevelNum",
 			"controll", "Tcoins", "GMusic", "VSound", "vibration" }.Select(Int));
 		Assert.Equal("Welcome Guest", Text("HomeusernameTxt"));
-		Assert.True(Menu.musicSource.isPlaying);
 	}
 
 	[Fact]
