@@ -51,8 +51,9 @@ public class LevelTests : GameTest
 	{
 		PlayerPrefs.SetFloat("ArrivalMinutes0", 1);
 		PlayerPrefs.SetFloat("ArrivalSeconds0", 5);
+		PlayerPrefs.SetInt("CarID", 2);
 		Play(1);
-		Run("move Car0 0 0 260");
+		Run("move Car2 0 0 260");
 		Assert.Equal(("25 km", "45000 km/h", "01:05"), (Text("destanccetxt"), Text("speedtxt"), Text("finishTXT1")));
 	}
 
