@@ -31,16 +31,18 @@ namespace Player
 			"ArrivalHelp CheckPTHelp ArrowObjARR ArrowObjCK dbrewardDullBtn crashResumeBtnDull AllStars Jobsdone jobdoneTXTObj roadblocks").Split(' '));
 
 		// Where an object stands on the screen: "parent: children".
+		const string SettingIcons = "SettingMenuObj: MusicON MusicOFF vehicleON vehicleOFF wheelSteerON wheelSteerOFF ArrowSteerON ArrowSteerOFF";
+
 		static readonly string[] MenuTree =
 		{
-			"SettingMenuObj: MusicON MusicOFF vehicleON vehicleOFF wheelSteerON wheelSteerOFF ArrowSteerON ArrowSteerOFF",
+			SettingIcons,
 			"ExitMenuObj: exitBg logo1 logo2", "MainMenuObj: HomeusernameTxt LevelnumberTxt", "SelectionMenuObj: GaragusernameTxt",
 			"CashStoreObj: CashStoreTxt", "LevelPageObj: MissionusernameTxt basemode ArrivalLevel CheckPointLevel ParkingLevel FreeModeLevel",
 		};
 
 		static readonly string[] LevelTree =
 		{
-			"SettingMenuObj: MusicON MusicOFF vehicleON vehicleOFF wheelSteerON wheelSteerOFF ArrowSteerON ArrowSteerOFF",
+			SettingIcons,
 			"levcomptObj: AllStars0 AllStars1 AllStars2 finishTXT0 finishTXT2 finishTXT3 finishTXT4 jobdoneTXTObj0 jobdoneTXTObj1 " +
 				"jobdoneTXTObj2 Jobsdone0 Jobsdone1 Jobsdone2 dbrewardBtn dbrewardDullBtn",
 			"besttimeUI: finishTXT1", "levFailedObj: crashResumeBtn crashResumeBtnDull", "ArrivalHelp: ArrowObjARR", "CheckPTHelp: ArrowObjCK",
