@@ -102,6 +102,7 @@ namespace Player
 			if (o.GetComponent<Image>()?.sprite is Sprite sprite) line += $" [{sprite.name}]";
 			if (o.GetComponent<AudioSource>() is AudioSource audio) line += (audio.isPlaying ? " (playing)" : " (stopped)") + (audio.mute ? " (muted)" : "");
 			if (Vector3.Distance(t.position, new Vector3()) > 0) line += " at " + t.position;
+			if (Vector3.Distance(t.eulerAngles, new Vector3()) > 0) line += " turned " + t.eulerAngles;
 			Console.WriteLine(line);
 			for (int i = 0; i < t.childCount; i++)
 			{
