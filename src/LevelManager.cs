@@ -745,11 +745,12 @@ public class LevelManager : MonoBehaviour {
 
     /// <summary>
     /// The help toggle both saves the skip flag and shows the arrow. An arrow that is showing means
-    /// the help will be skipped on the next load.
+    /// the help will be skipped on the next load. A parking level uses the flag of the help screen
+    /// it shows: arrival up to level 4, checkpoint above.
     /// </summary>
     public void OFFReminder()
     {
-        if (playmode == PlayMode.Arrivial)
+        if (playmode == PlayMode.Arrivial || (playmode == PlayMode.Parking && PlayerPrefs.GetInt("ParkingLevelID") <= 4))
         {
             if (!ArrowObjARR.activeSelf)
             {
@@ -763,7 +764,7 @@ public class LevelManager : MonoBehaviour {
             }
         }
 
-        if (playmode == PlayMode.Checkpoint)
+        if (playmode == PlayMode.Checkpoint || (playmode == PlayMode.Parking && PlayerPrefs.GetInt("ParkingLevelID") > 4))
         {
             if (!ArrowObjCK.activeSelf)
             {

@@ -7,6 +7,8 @@ using UnityEngine;
 public class Respawn : MonoBehaviour {
 
 	public AICarScript AICarObj;
+	// When the spawn flag may clear: 5 seconds after the latest respawn of any AI car.
+	static float spawnHeldUntil;
 
 	void Start()
 	{
@@ -55,7 +57,9 @@ public class Respawn : MonoBehaviour {
 					AICarObj.reverCounter = 0;
 					AICarObj.reversing = false;
 
-					// The shared spawn flag stays set for 5 seconds, then spawnCar clears it.
+					// The shared spawn flag stays set for 5 seconds after the latest respawn, then
+					// spawnCar clears it.
+					spawnHeldUntil = Time.time + 5;
 					Invoke("spawnCar", 5);
 				}
 			}
@@ -63,6 +67,9 @@ public class Respawn : MonoBehaviour {
 	}
 	public void spawnCar()
 	{
-		PathScripts.isreadytospawn = false;
+		if (Time.time >= spawnHeldUntil)
+		{
+			PathScripts.isreadytospawn = false;
+		}
 	}
 }
