@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class LevelSelect : MonoBehaviour
 {
     public GameObject[] ArrivalLevels, CkPointLevels, ParkingLevels;
-    [HideInInspector] public int temp1, temp2, temp3;
+    [HideInInspector] public int ArrivalLevelNum, CkPointLevelNum, ParkingLevelNum;
     public Text[] ArrivalbestTime, CkPointTime, ParkingbestTime;
     public GameObject ArrivalLevel, CheckPointLevel, ParkingLevel, FreeModeLevel;
     public MainMenu mainmenuSR;
@@ -34,264 +34,265 @@ public class LevelSelect : MonoBehaviour
         {
             mainmenuSR.HomeMode = MainMenu.MenuMode.FreeMode;
         }
-        temp1 = PlayerPrefs.GetInt("ArrivalLevelNum");
-        // The loop runs up to temp1 inclusive, but the inner test skips the last pass, so only
-        // slots 0 to temp1-1 are shown as unlocked. ArrivalLevels must hold at least temp1 entries
-        // or indexing throws. If the key is missing, temp1 is 0 and nothing changes.
-        for (int temps = 0; temps <= temp1; temps++)
+        ArrivalLevelNum = PlayerPrefs.GetInt("ArrivalLevelNum");
+        // The loop runs up to ArrivalLevelNum inclusive, but the inner test skips the last pass, so
+        // only slots 0 to ArrivalLevelNum-1 are shown as unlocked. ArrivalLevels must hold at least
+        // ArrivalLevelNum entries or indexing throws. If the key is missing, ArrivalLevelNum is 0
+        // and nothing changes.
+        for (int i = 0; i <= ArrivalLevelNum; i++)
         {
-            if (temp1 > temps)
+            if (ArrivalLevelNum > i)
             {
                 // Each level button is expected to have a fixed child layout: child 1 is shown and
                 // child 2 hidden once the level is unlocked, and children 3 to 5 are the three
                 // stars. Reordering children in the prefab changes what these calls switch.
-                ArrivalLevels[temps].transform.GetChild(1).gameObject.SetActive(true);
-                ArrivalLevels[temps].transform.GetChild(2).gameObject.SetActive(false);
-                ArrivalLevels[temps].transform.GetComponent<Image>().sprite = ArrivelLevSP;
+                ArrivalLevels[i].transform.GetChild(1).gameObject.SetActive(true);
+                ArrivalLevels[i].transform.GetChild(2).gameObject.SetActive(false);
+                ArrivalLevels[i].transform.GetComponent<Image>().sprite = ArrivelLevSP;
                 // A star value of 0 or above 3 matches no branch, so the star children keep
                 // whatever state the prefab gave them.
-                if (PlayerPrefs.GetInt("LevelStarAR" + temps) == 3)
+                if (PlayerPrefs.GetInt("LevelStarAR" + i) == 3)
                 {
-                    ArrivalLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(5).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(5).gameObject.SetActive(true);
                     Debug.Log("show Callaa");
                 }
-                else if (PlayerPrefs.GetInt("LevelStarAR" + temps) == 2)
+                else if (PlayerPrefs.GetInt("LevelStarAR" + i) == 2)
                 {
-                    ArrivalLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    ArrivalLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
-                else if (PlayerPrefs.GetInt("LevelStarAR" + temps) == 1)
+                else if (PlayerPrefs.GetInt("LevelStarAR" + i) == 1)
                 {
-                    ArrivalLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(4).gameObject.SetActive(false);
-                    ArrivalLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    ArrivalLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(4).gameObject.SetActive(false);
+                    ArrivalLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
             }
         }
         // Best times are shown for every text slot, locked or not. A slot with no saved time shows
         // "00:00", because GetFloat returns 0 for a missing key.
-        for (int temps = 0; temps < ArrivalbestTime.Length; temps++)
+        for (int i = 0; i < ArrivalbestTime.Length; i++)
         {
-            var mintemp = PlayerPrefs.GetFloat("ArrivalMinutes" + temps);
-            var sectemp = PlayerPrefs.GetFloat("ArrivalSeconds" + temps);
+            var minutes = PlayerPrefs.GetFloat("ArrivalMinutes" + i);
+            var seconds = PlayerPrefs.GetFloat("ArrivalSeconds" + i);
 
-            var tempmins = mintemp.ToString();
+            var minText = minutes.ToString();
             // Seconds are floored before display but minutes are not, so a stored minute value
             // with a fraction would print its decimals. Example: 3 minutes and 7.8 seconds give
             // "03:07".
-            var tempsecs = Mathf.Floor(sectemp).ToString();
-            if (mintemp < 10)
+            var secText = Mathf.Floor(seconds).ToString();
+            if (minutes < 10)
             {
-                tempmins = "0" + mintemp.ToString();
+                minText = "0" + minutes.ToString();
             }
-            if (sectemp < 10)
+            if (seconds < 10)
             {
-                tempsecs = "0" + (Mathf.Floor(sectemp)).ToString();
+                secText = "0" + Mathf.Floor(seconds).ToString();
             }
 
-            ArrivalbestTime[temps].text = ((tempmins) + ":" + (tempsecs)).ToString();
+            ArrivalbestTime[i].text = minText + ":" + secText;
         }
-        temp2 = PlayerPrefs.GetInt("CkPointLevelNum");
-        for (int temps = 0; temps <= temp2; temps++)
+        CkPointLevelNum = PlayerPrefs.GetInt("CkPointLevelNum");
+        for (int i = 0; i <= CkPointLevelNum; i++)
         {
-            if (temp2 > temps)
+            if (CkPointLevelNum > i)
             {
-                CkPointLevels[temps].transform.GetChild(1).gameObject.SetActive(true);
-                CkPointLevels[temps].transform.GetChild(2).gameObject.SetActive(false);
-                CkPointLevels[temps].transform.GetComponent<Image>().sprite = CheckPtLevSP;
-                if (PlayerPrefs.GetInt("LevelStarCK" + temps) == 3)
+                CkPointLevels[i].transform.GetChild(1).gameObject.SetActive(true);
+                CkPointLevels[i].transform.GetChild(2).gameObject.SetActive(false);
+                CkPointLevels[i].transform.GetComponent<Image>().sprite = CheckPtLevSP;
+                if (PlayerPrefs.GetInt("LevelStarCK" + i) == 3)
                 {
-                    CkPointLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(5).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(5).gameObject.SetActive(true);
                 }
-                else if (PlayerPrefs.GetInt("LevelStarCK" + temps) == 2)
+                else if (PlayerPrefs.GetInt("LevelStarCK" + i) == 2)
                 {
-                    CkPointLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    CkPointLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
-                else if (PlayerPrefs.GetInt("LevelStarCK" + temps) == 1)
+                else if (PlayerPrefs.GetInt("LevelStarCK" + i) == 1)
                 {
-                    CkPointLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(4).gameObject.SetActive(false);
-                    CkPointLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    CkPointLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(4).gameObject.SetActive(false);
+                    CkPointLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
             }
         }
-        for (int temps = 0; temps < CkPointTime.Length; temps++)
+        for (int i = 0; i < CkPointTime.Length; i++)
         {
-            var mintemp = PlayerPrefs.GetFloat("CkPointMinutes" + temps);
-            var sectemp = PlayerPrefs.GetFloat("CkPointSeconds" + temps);
+            var minutes = PlayerPrefs.GetFloat("CkPointMinutes" + i);
+            var seconds = PlayerPrefs.GetFloat("CkPointSeconds" + i);
 
-            var tempmins = mintemp.ToString();
-            var tempsecs = Mathf.Floor(sectemp).ToString();
-            if (mintemp < 10)
+            var minText = minutes.ToString();
+            var secText = Mathf.Floor(seconds).ToString();
+            if (minutes < 10)
             {
-                tempmins = "0" + mintemp.ToString();
+                minText = "0" + minutes.ToString();
             }
-            if (sectemp < 10)
+            if (seconds < 10)
             {
-                tempsecs = "0" + (Mathf.Floor(sectemp)).ToString();
+                secText = "0" + Mathf.Floor(seconds).ToString();
             }
 
-            CkPointTime[temps].text = ((tempmins) + ":" + (tempsecs)).ToString();
+            CkPointTime[i].text = minText + ":" + secText;
         }
 
         Debug.Log("TimerCheckPT1: " + PlayerPrefs.GetFloat("CkPointMinutes0"));
         Debug.Log("TimerCheckPT2: " + PlayerPrefs.GetFloat("CkPointSeconds0"));
-        temp3 = PlayerPrefs.GetInt("ParkingLevelNum");
-        for (int temps = 0; temps <= temp3; temps++)
+        ParkingLevelNum = PlayerPrefs.GetInt("ParkingLevelNum");
+        for (int i = 0; i <= ParkingLevelNum; i++)
         {
-            if (temp3 > temps)
+            if (ParkingLevelNum > i)
             {
                 // Unlike the other two modes, parking buttons keep their sprite; only the children
                 // are switched.
-                ParkingLevels[temps].transform.GetChild(1).gameObject.SetActive(true);
-                ParkingLevels[temps].transform.GetChild(2).gameObject.SetActive(false);
-                if (PlayerPrefs.GetInt("LevelStarPK" + temps) == 3)
+                ParkingLevels[i].transform.GetChild(1).gameObject.SetActive(true);
+                ParkingLevels[i].transform.GetChild(2).gameObject.SetActive(false);
+                if (PlayerPrefs.GetInt("LevelStarPK" + i) == 3)
                 {
-                    ParkingLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ParkingLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    ParkingLevels[temps].transform.GetChild(5).gameObject.SetActive(true);
+                    ParkingLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ParkingLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    ParkingLevels[i].transform.GetChild(5).gameObject.SetActive(true);
                 }
-                else if (PlayerPrefs.GetInt("LevelStarPK" + temps) == 2)
+                else if (PlayerPrefs.GetInt("LevelStarPK" + i) == 2)
                 {
-                    ParkingLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ParkingLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    ParkingLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    ParkingLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ParkingLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    ParkingLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
-                else if (PlayerPrefs.GetInt("LevelStarPK" + temps) == 1)
+                else if (PlayerPrefs.GetInt("LevelStarPK" + i) == 1)
                 {
-                    ParkingLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ParkingLevels[temps].transform.GetChild(4).gameObject.SetActive(false);
-                    ParkingLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    ParkingLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ParkingLevels[i].transform.GetChild(4).gameObject.SetActive(false);
+                    ParkingLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
 
             }
         }
-        for (int temps = 0; temps < ParkingbestTime.Length; temps++)
+        for (int i = 0; i < ParkingbestTime.Length; i++)
         {
-            var mintemp = PlayerPrefs.GetFloat("ParkingMinutes" + temps);
-            var sectemp = PlayerPrefs.GetFloat("ParkingSeconds" + temps);
+            var minutes = PlayerPrefs.GetFloat("ParkingMinutes" + i);
+            var seconds = PlayerPrefs.GetFloat("ParkingSeconds" + i);
 
-            var tempmins = mintemp.ToString();
-            var tempsecs = Mathf.Floor(sectemp).ToString();
-            if (mintemp < 10)
+            var minText = minutes.ToString();
+            var secText = Mathf.Floor(seconds).ToString();
+            if (minutes < 10)
             {
-                tempmins = "0" + mintemp.ToString();
+                minText = "0" + minutes.ToString();
             }
-            if (sectemp < 10)
+            if (seconds < 10)
             {
-                tempsecs = "0" + (Mathf.Floor(sectemp)).ToString();
+                secText = "0" + Mathf.Floor(seconds).ToString();
             }
 
-            ParkingbestTime[temps].text = ((tempmins) + ":" + (tempsecs)).ToString();
+            ParkingbestTime[i].text = minText + ":" + secText;
         }
     }
 
     /// <summary>
     /// This repeats the Arrival and Checkpoint parts of Start, so the grids can be refreshed after
-    /// a purchase without reloading the scene. Parking is not refreshed here, and temp3 keeps the
-    /// value it got in Start.
+    /// a purchase without reloading the scene. Parking is not refreshed here, and ParkingLevelNum
+    /// keeps the value it got in Start.
     /// </summary>
     public void CheckLevelsBuy()
     {
-        temp1 = PlayerPrefs.GetInt("ArrivalLevelNum");
-        for (int temps = 0; temps <= temp1; temps++)
+        ArrivalLevelNum = PlayerPrefs.GetInt("ArrivalLevelNum");
+        for (int i = 0; i <= ArrivalLevelNum; i++)
         {
-            if (temp1 > temps)
+            if (ArrivalLevelNum > i)
             {
-                ArrivalLevels[temps].transform.GetChild(1).gameObject.SetActive(true);
-                ArrivalLevels[temps].transform.GetChild(2).gameObject.SetActive(false);
-                ArrivalLevels[temps].transform.GetComponent<Image>().sprite = ArrivelLevSP;
-                if (PlayerPrefs.GetInt("LevelStarAR" + temps) == 3)
+                ArrivalLevels[i].transform.GetChild(1).gameObject.SetActive(true);
+                ArrivalLevels[i].transform.GetChild(2).gameObject.SetActive(false);
+                ArrivalLevels[i].transform.GetComponent<Image>().sprite = ArrivelLevSP;
+                if (PlayerPrefs.GetInt("LevelStarAR" + i) == 3)
                 {
-                    ArrivalLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(5).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(5).gameObject.SetActive(true);
                     Debug.Log("show Callaa");
                 }
-                else if (PlayerPrefs.GetInt("LevelStarAR" + temps) == 2)
+                else if (PlayerPrefs.GetInt("LevelStarAR" + i) == 2)
                 {
-                    ArrivalLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    ArrivalLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
-                else if (PlayerPrefs.GetInt("LevelStarAR" + temps) == 1)
+                else if (PlayerPrefs.GetInt("LevelStarAR" + i) == 1)
                 {
-                    ArrivalLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    ArrivalLevels[temps].transform.GetChild(4).gameObject.SetActive(false);
-                    ArrivalLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
-                }
-            }
-        }
-        for (int temps = 0; temps < ArrivalbestTime.Length; temps++)
-        {
-            var mintemp = PlayerPrefs.GetFloat("ArrivalMinutes" + temps);
-            var sectemp = PlayerPrefs.GetFloat("ArrivalSeconds" + temps);
-
-            var tempmins = mintemp.ToString();
-            var tempsecs = Mathf.Floor(sectemp).ToString();
-            if (mintemp < 10)
-            {
-                tempmins = "0" + mintemp.ToString();
-            }
-            if (sectemp < 10)
-            {
-                tempsecs = "0" + (Mathf.Floor(sectemp)).ToString();
-            }
-
-            ArrivalbestTime[temps].text = ((tempmins) + ":" + (tempsecs)).ToString();
-        }
-        temp2 = PlayerPrefs.GetInt("CkPointLevelNum");
-        for (int temps = 0; temps <= temp2; temps++)
-        {
-            if (temp2 > temps)
-            {
-                CkPointLevels[temps].transform.GetChild(1).gameObject.SetActive(true);
-                CkPointLevels[temps].transform.GetChild(2).gameObject.SetActive(false);
-                CkPointLevels[temps].transform.GetComponent<Image>().sprite = CheckPtLevSP;
-                if (PlayerPrefs.GetInt("LevelStarCK" + temps) == 3)
-                {
-                    CkPointLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(5).gameObject.SetActive(true);
-                }
-                else if (PlayerPrefs.GetInt("LevelStarCK" + temps) == 2)
-                {
-                    CkPointLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(4).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
-                }
-                else if (PlayerPrefs.GetInt("LevelStarCK" + temps) == 1)
-                {
-                    CkPointLevels[temps].transform.GetChild(3).gameObject.SetActive(true);
-                    CkPointLevels[temps].transform.GetChild(4).gameObject.SetActive(false);
-                    CkPointLevels[temps].transform.GetChild(5).gameObject.SetActive(false);
+                    ArrivalLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    ArrivalLevels[i].transform.GetChild(4).gameObject.SetActive(false);
+                    ArrivalLevels[i].transform.GetChild(5).gameObject.SetActive(false);
                 }
             }
         }
-        for (int temps = 0; temps < CkPointTime.Length; temps++)
+        for (int i = 0; i < ArrivalbestTime.Length; i++)
         {
-            var mintemp = PlayerPrefs.GetFloat("CkPointMinutes" + temps);
-            var sectemp = PlayerPrefs.GetFloat("CkPointSeconds" + temps);
+            var minutes = PlayerPrefs.GetFloat("ArrivalMinutes" + i);
+            var seconds = PlayerPrefs.GetFloat("ArrivalSeconds" + i);
 
-            var tempmins = mintemp.ToString();
-            var tempsecs = Mathf.Floor(sectemp).ToString();
-            if (mintemp < 10)
+            var minText = minutes.ToString();
+            var secText = Mathf.Floor(seconds).ToString();
+            if (minutes < 10)
             {
-                tempmins = "0" + mintemp.ToString();
+                minText = "0" + minutes.ToString();
             }
-            if (sectemp < 10)
+            if (seconds < 10)
             {
-                tempsecs = "0" + (Mathf.Floor(sectemp)).ToString();
+                secText = "0" + Mathf.Floor(seconds).ToString();
             }
 
-            CkPointTime[temps].text = ((tempmins) + ":" + (tempsecs)).ToString();
+            ArrivalbestTime[i].text = minText + ":" + secText;
+        }
+        CkPointLevelNum = PlayerPrefs.GetInt("CkPointLevelNum");
+        for (int i = 0; i <= CkPointLevelNum; i++)
+        {
+            if (CkPointLevelNum > i)
+            {
+                CkPointLevels[i].transform.GetChild(1).gameObject.SetActive(true);
+                CkPointLevels[i].transform.GetChild(2).gameObject.SetActive(false);
+                CkPointLevels[i].transform.GetComponent<Image>().sprite = CheckPtLevSP;
+                if (PlayerPrefs.GetInt("LevelStarCK" + i) == 3)
+                {
+                    CkPointLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(5).gameObject.SetActive(true);
+                }
+                else if (PlayerPrefs.GetInt("LevelStarCK" + i) == 2)
+                {
+                    CkPointLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(4).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(5).gameObject.SetActive(false);
+                }
+                else if (PlayerPrefs.GetInt("LevelStarCK" + i) == 1)
+                {
+                    CkPointLevels[i].transform.GetChild(3).gameObject.SetActive(true);
+                    CkPointLevels[i].transform.GetChild(4).gameObject.SetActive(false);
+                    CkPointLevels[i].transform.GetChild(5).gameObject.SetActive(false);
+                }
+            }
+        }
+        for (int i = 0; i < CkPointTime.Length; i++)
+        {
+            var minutes = PlayerPrefs.GetFloat("CkPointMinutes" + i);
+            var seconds = PlayerPrefs.GetFloat("CkPointSeconds" + i);
+
+            var minText = minutes.ToString();
+            var secText = Mathf.Floor(seconds).ToString();
+            if (minutes < 10)
+            {
+                minText = "0" + minutes.ToString();
+            }
+            if (seconds < 10)
+            {
+                secText = "0" + Mathf.Floor(seconds).ToString();
+            }
+
+            CkPointTime[i].text = minText + ":" + secText;
         }
     }
 
@@ -318,9 +319,9 @@ public class LevelSelect : MonoBehaviour
     {
         if (mainmenuSR.HomeMode == MainMenu.MenuMode.Arrivial)
         {
-            // temp1 is the stored count of unlocked Arrival levels, read in Start or
+            // ArrivalLevelNum is the stored count of unlocked Arrival levels, read in Start or
             // CheckLevelsBuy, so only ids below it load; a click on a locked slot does nothing.
-            if (id < temp1)
+            if (id < ArrivalLevelNum)
             {
                 PlayerPrefs.SetInt("ArrivalLevelID", id);
 
@@ -330,7 +331,7 @@ public class LevelSelect : MonoBehaviour
         }
         else if (mainmenuSR.HomeMode == MainMenu.MenuMode.Checkpoint)
         {
-            if (id < temp2)
+            if (id < CkPointLevelNum)
             {
                 // Players who own any of the three purchase flags go straight in. Everyone else
                 // gets the free-gift prompt, and the chosen id is saved first so ContinueMenu can
@@ -350,7 +351,7 @@ public class LevelSelect : MonoBehaviour
         }
         else if (mainmenuSR.HomeMode == MainMenu.MenuMode.Parking)
         {
-            if (id < temp3)
+            if (id < ParkingLevelNum)
             {
                 PlayerPrefs.SetInt("ParkingLevelID", id);
                 // Parking levels show an ad even for paying players, because no purchase flags are
@@ -363,7 +364,7 @@ public class LevelSelect : MonoBehaviour
         }
         else if (mainmenuSR.HomeMode == MainMenu.MenuMode.FreeMode)
         {
-            // FreeMode ignores id and temp limits, and writes no level id; the scene reads
+            // FreeMode ignores id and the unlock counts, and writes no level id; the scene reads
             // whatever was last stored.
             UnityAdsExample.instance.buttonIndexShow(20);
             LoadingMenuObj.SetActive(true);
