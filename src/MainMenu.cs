@@ -37,7 +37,6 @@ public class MainMenu : MonoBehaviour
 	public Text HomeusernameTxt , GaragusernameTxt, MissionusernameTxt, CashStoreTxt;
 	public Image profileIMG,profileIMG2,profileIMG3,profileIMG4;
 	public Sprite profileSP;
-	Sprite image;
 	public string UserName;
 
 	public static bool isFirstTime;
@@ -243,10 +242,10 @@ public class MainMenu : MonoBehaviour
 		// An empty name falls back to "Welcome Guest" and is saved, so this branch runs only once.
 		if (PlayerPrefs.GetString("name") == string.Empty)
 		{
-			HomeusernameTxt.text = "Welcome " + "Guest";
-			MissionusernameTxt.text = "Welcome " + "Guest";
-			CashStoreTxt.text = "Welcome " + "Guest";
-			GaragusernameTxt.text = "Welcome " + "Guest";
+			HomeusernameTxt.text = "Welcome Guest";
+			MissionusernameTxt.text = "Welcome Guest";
+			CashStoreTxt.text = "Welcome Guest";
+			GaragusernameTxt.text = "Welcome Guest";
 			UserName = "Welcome Guest";
 			PlayerPrefs.SetString("name", "Welcome Guest");
 		}
@@ -365,11 +364,11 @@ public class MainMenu : MonoBehaviour
 			// shows "Level 10".
 			if (PlayerPrefs.GetInt("ArrivalLevelID") < 9)
 			{
-				LevelnumberTxt.text = "Level " + "0" + (PlayerPrefs.GetInt("ArrivalLevelID") + 1);
+				LevelnumberTxt.text = "Level 0" + (PlayerPrefs.GetInt("ArrivalLevelID") + 1);
 			}
 			else
 			{
-				LevelnumberTxt.text = "Level " + "" + (PlayerPrefs.GetInt("ArrivalLevelID") + 1);
+				LevelnumberTxt.text = "Level " + (PlayerPrefs.GetInt("ArrivalLevelID") + 1);
 			}
 		}
 
@@ -377,11 +376,11 @@ public class MainMenu : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt("CkPointLevelID") < 9)
 			{
-				LevelnumberTxt.text = "Level " + "0" + (PlayerPrefs.GetInt("CkPointLevelID") + 1);
+				LevelnumberTxt.text = "Level 0" + (PlayerPrefs.GetInt("CkPointLevelID") + 1);
 			}
 			else
 			{
-				LevelnumberTxt.text = "Level " + "" + (PlayerPrefs.GetInt("CkPointLevelID") + 1);
+				LevelnumberTxt.text = "Level " + (PlayerPrefs.GetInt("CkPointLevelID") + 1);
 			}
 		}
 
