@@ -497,8 +497,8 @@ public class LevelManager : MonoBehaviour {
 
         // The integer cast binds before the division, so the truncated distance is divided by 10
         // in integer math. For example, 1234.7 becomes 1234, and 1234 / 10 gives 123 km.
-        destanccetxt.text = "" + (int)PlayerSrObj.distanceTravelled / 10 + " km";
-        speedtxt.text = "" + (int)(PlayerSrObj.speed) + " km/h";
+        destanccetxt.text = (int)PlayerSrObj.distanceTravelled / 10 + " km";
+        speedtxt.text = (int)PlayerSrObj.speed + " km/h";
 
         if (finishlineObj != null)
 		{
@@ -616,7 +616,7 @@ public class LevelManager : MonoBehaviour {
         // once the player comes closer.
         for(int i = 0; i< carAIZone1.Length; i++)
 		{
-            float dist = Vector3.Distance(playerCar.transform.position, carAIZone1[i].transform.position);
+            float dist = Vector3.Distance(playerCar.position, carAIZone1[i].transform.position);
             if (dist >= 400)
             {
                 carAIZone1[i].SetActive(false);
@@ -1013,7 +1013,7 @@ public class LevelManager : MonoBehaviour {
             AllStars[1].SetActive(true);
             AllStars[2].SetActive(true);
             jobdoneTXTObj[2].gameObject.SetActive(true);
-            Jobsdone[2].gameObject.SetActive(true);
+            Jobsdone[2].SetActive(true);
         }
         else if(finishlineObj.StarCounter == 2)
 		{
@@ -1021,7 +1021,7 @@ public class LevelManager : MonoBehaviour {
             AllStars[1].SetActive(true);
             AllStars[2].SetActive(false);
             jobdoneTXTObj[1].gameObject.SetActive(true);
-            Jobsdone[1].gameObject.SetActive(true);
+            Jobsdone[1].SetActive(true);
         }
         else if (finishlineObj.StarCounter == 1)
         {
@@ -1029,7 +1029,7 @@ public class LevelManager : MonoBehaviour {
             AllStars[1].SetActive(false);
             AllStars[2].SetActive(false);
             jobdoneTXTObj[0].gameObject.SetActive(true);
-            Jobsdone[0].gameObject.SetActive(true);
+            Jobsdone[0].SetActive(true);
         }
         else if (finishlineObj.StarCounter == 0)
         {

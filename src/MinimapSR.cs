@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class MinimapSR : MonoBehaviour
 {
-
-
-	#region CodeBase
 	public Transform playerCar;
 
 	public Transform minimapUIObj;
@@ -23,9 +20,7 @@ public class MinimapSR : MonoBehaviour
 		// height.
 		this.transform.position = new Vector3(playerCar.position.x + 50, this.transform.position.y, playerCar.position.z + 50);
 
-		minimapUIObj.eulerAngles = new Vector3(0, 0 , playerCar.transform.eulerAngles.y);
+		minimapUIObj.eulerAngles = new Vector3(0, 0 , playerCar.eulerAngles.y);
 
 	}
-	#endregion
-
 }

@@ -9,8 +9,6 @@ public class PathScripts : MonoBehaviour
 	public Transform[] path;
 	public static bool isreadytospawn;
 
-	Vector3 screenCenter;
-
 	void Start()
 	{
 		isreadytospawn = false;

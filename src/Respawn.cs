@@ -22,7 +22,7 @@ public class Respawn : MonoBehaviour {
 			if (other.tag == "AI" || other.tag == "Car Collider" || other.tag == "wheel" || other.tag == "playercollider")
 			{
 				// Hits from parts of the same car are ignored by comparing root transforms.
-				if (this.transform.root.transform != other.transform.root.transform)
+				if (transform.root != other.transform.root)
 				{
 					// The target index wraps to 0 after the last node; the car is placed on the
 					// node before it, so index 0 uses the last node.

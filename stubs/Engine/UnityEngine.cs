@@ -31,7 +31,6 @@ namespace UnityEngine
 		bool active = true;
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		public GameObject(string name)
 		{
