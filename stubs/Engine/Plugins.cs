@@ -1,5 +1,5 @@
-// Stand-ins for the plug-ins: DOTween's DOTweenAnimation (no animation, it records which way it last
-// played), the car controller RCC (no driving physics: speed and distance come from how far the car's
+// Stand-ins for the plug-ins: DOTween's DOTweenAnimation (no animation: its calls do
+// nothing), the car controller RCC (no driving physics: speed and distance come from how far the car's
 // transform is moved) and the ad SDK's scripts (each request goes to Advertisement.Show; no reward is
 // ever granted).
 using UnityEngine;
@@ -9,9 +9,8 @@ namespace DG.Tweening
 {
 	public class DOTweenAnimation : Component
 	{
-		public bool playedBackwards;
-		public void DORestart(bool fromHere = false) => playedBackwards = false;
-		public void DOPlayBackwards() => playedBackwards = true;
+		public void DORestart(bool fromHere = false) { }
+		public void DOPlayBackwards() { }
 	}
 }
 
